@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class Scriptall : MonoBehaviour
+{
+	public GameObject[] P1;//p1	
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+
+	void OnTriggerEnter (Collider other)
+	{
+		if (other.gameObject.tag == "col") {
+			foreach (var v in P1) 
+
+			{ 
+				// Each component has its own try, so a missing one throws on enabled, is
+				// swallowed, and the rest still get enabled.
+				try
+				{ 
+					v.GetComponent<MyRotation> ().enabled = true;
+				}
+				catch
+				{
+
+				} 
+				try
+				{ 
+					v.GetComponent<Xmove> ().enabled = true;
+				}
+				catch
+				{
+
+				} 
+				try
+				{ 
+					v.GetComponent<SecndPingPongRotation> ().enabled = true;
+				}
+				catch
+				{
+
+				} 
+			}
+		}
+	}
+}
