@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using SimpleJSON;
 using BestHTTP;
 using Analytics;
 using Heyzap;
@@ -35,6 +34,7 @@ public class AdsManager : MonoBehaviour
 
         HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
         LoadInstertitialsAds();
+        Invoke("ShowBootupAds", 1);
     }
 
     public void OnRequestFinished(HTTPRequest request, HTTPResponse response)

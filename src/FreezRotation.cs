@@ -10,7 +10,7 @@ public class FreezRotation : MonoBehaviour {
 			Instantiate(Resources.Load("Prefabs/bomb"),transform.position,Quaternion.identity);
 			Constants.isGameOver = true;
 			Constants.gameOverReason=1;
-			Invoke("GameOver", 0.0f);	
+			MyCarControl.Intance.GameOver();
 		}
 	}
 }

@@ -190,6 +190,21 @@ public class GameManager : MonoBehaviour {
         }
     }
     
+    //Replaces the player's vehicle with vehicle 1 to 6 where it stood, sent by MyCarControl's swap triggers
+    void SwapVehical(int vehical)
+    {
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        vehicalPosition = player.transform.position;
+        vehicalRotaton = player.transform.eulerAngles;
+        Destroy(player);
+        Car = Instantiate(Resources.Load("Cars/Car" + vehical), vehicalPosition, Quaternion.identity) as GameObject;
+        Car.transform.eulerAngles = vehicalRotaton;
+        Instantiate(Effect, vehicalPosition, Quaternion.identity);
+        GameObject.FindGameObjectWithTag("MainCamera").GetComponent<UnityStandardAssets.Utility.FollowTarget>().target = Car.transform;
+        // MyCarControl slowed time to 0.7 for the swap.
+        Invoke("TimeScale", 1f);
+    }
+
     void TimeScale()
     {
         // Time.timeScale is global and persists across scenes; 1 is normal speed.
