@@ -44,11 +44,11 @@ public static class Host
         }
     }
 
-    // count items named prefix1, prefix2, ... under menu, each with the named children.
-    static GameObject[] Items(GameObject menu, string prefix, int count, params string[] children) =>
+    // count items named prefix1, prefix2, ... under parent, each with the named children.
+    static GameObject[] Items(GameObject parent, string prefix, int count, params string[] children) =>
         Enumerable.Range(1, count).Select(i =>
         {
-            var item = Make(prefix + i, menu);
+            var item = Make(prefix + i, parent);
             foreach (var child in children) Make(child, item);
             return item;
         }).ToArray();
@@ -66,13 +66,10 @@ public static class Host
     {
         var zone = Make(name, level);
         zone.AddComponent<Collider>();
-        var parts = Enumerable.Range(1, 2).Select(i =>
-        {
-            var part = Make(name + "Part" + i, zone);
+        var parts = Items(zone, name + "Part", 2);
+        foreach (var part in parts)
             foreach (var mover in new Behaviour[] { part.AddComponent<MyRotation>(), part.AddComponent<Xmove>(), part.AddComponent<SecndPingPongRotation>() })
                 mover.enabled = false;
-            return part;
-        }).ToArray();
         wire(zone.AddComponent<T>(), parts);
     }
 
