@@ -162,7 +162,7 @@ public static class Host
         Engine.Prefabs["Menu/LevelClearMenu"] = () =>
         {
             var menu = Make("LevelClearMenu");
-            menu.AddComponent<RatingManager>().stars = Enumerable.Range(1, 3).Select(i => Make("Star" + i, menu)).ToArray();
+            menu.AddComponent<RatingManager>().stars = Items(menu, "Star", 3);
             return menu;
         };
         Engine.Prefabs["Menu/LevelFailedMenu"] = () =>
