@@ -39,6 +39,12 @@ public class AdsManager : MonoBehaviour
 
     public void OnRequestFinished(HTTPRequest request, HTTPResponse response)
     {
+        // A failed request has no response, and a failed reply's body is no JSON: the ads stay as
+        // they were.
+        if (response == null || !response.IsSuccess)
+        {
+            return;
+        }
         // JsonUtility fills only matching public fields. A link absent from the reply stays null,
         // and building its Uri below then throws.
         CrossPromotionDownloadedData adsFetchedData = JsonUtility.FromJson<CrossPromotionDownloadedData>(response.DataAsText);
@@ -52,21 +58,33 @@ public class AdsManager : MonoBehaviour
         Constants.CrossPromotionGameUrl = "market://details?id=" + adsFetchedData.packageName;
 
         // The three downloads run independently. Each callback replaces only its own sprite, in
-        // whatever order replies arrive. The sprite covers the whole texture with its pivot at the
-        // bottom-left.
+        // whatever order replies arrive, and a failed download leaves it as it was. The sprite
+        // covers the whole texture with its pivot at the bottom-left.
         HTTPRequest writeRequest = new HTTPRequest(new Uri(adsFetchedData.mainMenuAdLink.ToString()), (newRequest, newResponse) =>
         {
+            if (newResponse == null || !newResponse.IsSuccess)
+            {
+                return;
+            }
             Constants.MenuAdsSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
         writeRequest.Send();
 
         writeRequest = new HTTPRequest(new Uri(adsFetchedData.subMenuHorozontalAdLink.ToString()), (newRequest, newResponse) =>
         {
+            if (newResponse == null || !newResponse.IsSuccess)
+            {
+                return;
+            }
             Constants.SubmenuSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
         writeRequest.Send();
         writeRequest = new HTTPRequest(new Uri(adsFetchedData.quitMenuAdLink.ToString()), (newRequest, newResponse) =>
         {
+            if (newResponse == null || !newResponse.IsSuccess)
+            {
+                return;
+            }
             Constants.QuitAdsSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
         writeRequest.Send();

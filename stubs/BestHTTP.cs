@@ -37,7 +37,7 @@ namespace BestHTTP
             {
                 using var client = new HttpClient();
                 var reply = (method == HTTPMethods.Post ? client.PostAsync(uri, new FormUrlEncodedContent(fields)) : client.GetAsync(uri)).Result;
-                response = new HTTPResponse(reply.Content.ReadAsByteArrayAsync().Result);
+                response = new HTTPResponse(reply.Content.ReadAsByteArrayAsync().Result, reply.IsSuccessStatusCode);
             }
             catch (Exception e) { Console.WriteLine($"BestHTTP: {uri} failed: {e.GetBaseException().Message}"); }
             try { callback(this, response); }
@@ -49,7 +49,11 @@ namespace BestHTTP
     public class HTTPResponse
     {
         readonly byte[] data;
-        public HTTPResponse(byte[] data) => this.data = data;
+        public HTTPResponse(byte[] data, bool isSuccess) => (this.data, IsSuccess) = (data, isSuccess);
+
+        /// <summary>Whether the reply's status is 2xx.</summary>
+        public bool IsSuccess { get; }
+
         public string DataAsText => System.Text.Encoding.UTF8.GetString(data);
 
         /// <summary>The image's width and height, read from the PNG header.</summary>
