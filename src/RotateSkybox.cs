@@ -13,9 +13,8 @@ public class RotateSkybox : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 	
 	// Update is called once per frame
 	void Update () {
-        // Angle comes from total elapsed time, not accumulated steps: at 10 s with multiplier 2.5
-        // it is 25.
-        RenderSettings.skybox.SetFloat("_Rotation", Time.time * speedMultiplier);
+        // Angle grows by the frame's time while pressed and stays where it is when released.
+        RenderSettings.skybox.SetFloat("_Rotation", RenderSettings.skybox.GetFloat("_Rotation") + Time.deltaTime * speedMultiplier);
 	
     }
 

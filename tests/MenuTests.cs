@@ -109,13 +109,15 @@ public class MenuTests : GameTest
     [Fact]
     public void SkyboxTurnsWhilePressedAndStopsWhenReleased()
     {
+        // Pressed some seconds in, it turns from where it was: two frames of 0.1 s at 2.5.
         Host.Start(0);
+        Host.Do("wait 2");
         Host.Do("press Skybox");
-        Assert.Equal(Time.time * 2.5f, RenderSettings.skybox.GetFloat("_Rotation"), 3);
+        Assert.Equal(0.5f, RenderSettings.skybox.GetFloat("_Rotation"), 3);
 
         Host.Do("release Skybox");
         Host.Do("wait 1");
-        Assert.Equal(0f, RenderSettings.skybox.GetFloat("_Rotation"));
+        Assert.Equal(0.5f, RenderSettings.skybox.GetFloat("_Rotation"), 3);
     }
 
     [Fact]
