@@ -10,10 +10,7 @@ public class fuel : MonoBehaviour {
 	}
 	
 	void Update () {
-		UISprite powerbar = GetComponent<UISprite> ();
-		float fillValue2 = fillValue;
 		GetComponent<UISprite> ().fillAmount = fillValue;
-		powerbar.fillAmount = fillValue2;
 		// At the default 0.1 per second, a full bar empties in about 10 seconds.
 		fillValue = fillValue - fillDecreaseValue * Time.deltaTime;	
 		// Clamping makes the exact zero test below reachable.

@@ -34,8 +34,7 @@ namespace UnityStandardAssets.Utility
                 // Keeps following unless game over and parking complete are both true.
                 if (!Constants.isGameOver || !Constants.isParkingComplete)
                 {
-                    Vector3 tempPosition = target.position + offset;
-                    transform.position = tempPosition;
+                    transform.position = target.position + offset;
                 }
 
             }
