@@ -60,7 +60,7 @@ public class AdsManager : MonoBehaviour
         // The three downloads run independently. Each callback replaces only its own sprite, in
         // whatever order replies arrive, and a failed download leaves it as it was. The sprite
         // covers the whole texture with its pivot at the bottom-left.
-        HTTPRequest writeRequest = new HTTPRequest(new Uri(adsFetchedData.mainMenuAdLink.ToString()), (newRequest, newResponse) =>
+        HTTPRequest bannerRequest = new HTTPRequest(new Uri(adsFetchedData.mainMenuAdLink.ToString()), (newRequest, newResponse) =>
         {
             if (newResponse == null || !newResponse.IsSuccess)
             {
@@ -68,9 +68,9 @@ public class AdsManager : MonoBehaviour
             }
             Constants.MenuAdsSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
-        writeRequest.Send();
+        bannerRequest.Send();
 
-        writeRequest = new HTTPRequest(new Uri(adsFetchedData.subMenuHorozontalAdLink.ToString()), (newRequest, newResponse) =>
+        bannerRequest = new HTTPRequest(new Uri(adsFetchedData.subMenuHorozontalAdLink.ToString()), (newRequest, newResponse) =>
         {
             if (newResponse == null || !newResponse.IsSuccess)
             {
@@ -78,8 +78,8 @@ public class AdsManager : MonoBehaviour
             }
             Constants.SubmenuSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
-        writeRequest.Send();
-        writeRequest = new HTTPRequest(new Uri(adsFetchedData.quitMenuAdLink.ToString()), (newRequest, newResponse) =>
+        bannerRequest.Send();
+        bannerRequest = new HTTPRequest(new Uri(adsFetchedData.quitMenuAdLink.ToString()), (newRequest, newResponse) =>
         {
             if (newResponse == null || !newResponse.IsSuccess)
             {
@@ -87,7 +87,7 @@ public class AdsManager : MonoBehaviour
             }
             Constants.QuitAdsSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
-        writeRequest.Send();
+        bannerRequest.Send();
     }
 
     public void LoadMyCrossPromotionAds()

@@ -9,7 +9,7 @@ public class RatingManager : MonoBehaviour {
     {
         // CurrentLevel is 1-based, so level 1 maps to index 0; a missing key gives -1 and an
         // out-of-range index.
-        int levelsPlayed = PlayerPrefs.GetInt("CurrentLevel", 0)-1;
+        int levelIndex = PlayerPrefs.GetInt("CurrentLevel", 0)-1;
 
         if (gameObject.name.Contains("LevelClearMenu") )
         {
@@ -23,7 +23,7 @@ public class RatingManager : MonoBehaviour {
         else
         {
             // A failed level always stores zero stars for that level.
-            Constants.starsPerLevel[levelsPlayed] = 0;
+            Constants.starsPerLevel[levelIndex] = 0;
             if (Constants.gameOverReason == 0)
             {
                 // Reason 0 hides the accident banner, reason 1 the time-out banner.

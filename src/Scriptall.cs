@@ -17,14 +17,14 @@ public class Scriptall : MonoBehaviour
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.gameObject.tag == "col") {
-			foreach (var v in P1) 
+			foreach (var part in P1) 
 
 			{ 
 				// Each component has its own try, so a missing one throws on enabled, is
 				// swallowed, and the rest still get enabled.
 				try
 				{ 
-					v.GetComponent<MyRotation> ().enabled = true;
+					part.GetComponent<MyRotation> ().enabled = true;
 				}
 				catch
 				{
@@ -32,7 +32,7 @@ public class Scriptall : MonoBehaviour
 				} 
 				try
 				{ 
-					v.GetComponent<Xmove> ().enabled = true;
+					part.GetComponent<Xmove> ().enabled = true;
 				}
 				catch
 				{
@@ -40,7 +40,7 @@ public class Scriptall : MonoBehaviour
 				} 
 				try
 				{ 
-					v.GetComponent<SecndPingPongRotation> ().enabled = true;
+					part.GetComponent<SecndPingPongRotation> ().enabled = true;
 				}
 				catch
 				{

@@ -18,11 +18,11 @@ public class chainenable : MonoBehaviour
     {
         if (other.gameObject.tag == "col")
         {
-            foreach (GameObject part1 in P1)
+            foreach (GameObject part in P1)
             {
                 // Each P1 entry needs a MyRotation component, or this throws and stops enabling
                 // later parts.
-                part1.GetComponent<MyRotation>().enabled = true;
+                part.GetComponent<MyRotation>().enabled = true;
             }
 
         }
