@@ -16,7 +16,7 @@ public class RatingManager : MonoBehaviour {
 
             // Elapsed time as a percent of the level's allowed time, e.g. 30 of 60 seconds gives
             // 50.
-            finishTimePercentage = Constants.GameStartTime/ Constants.timePerLevel[PlayerPrefs.GetInt("CurrentLevel", 0) - 1]*100;
+            finishTimePercentage = Constants.GameStartTime/ Constants.timePerLevel[levelIndex]*100;
 
             
         }
