@@ -60,7 +60,7 @@ public class AdsManager : MonoBehaviour
         // The three downloads run independently. Each callback replaces only its own sprite, in
         // whatever order replies arrive, and a failed download leaves it as it was. The sprite
         // covers the whole texture with its pivot at the bottom-left.
-        HTTPRequest bannerRequest = new HTTPRequest(new Uri(adsFetchedData.mainMenuAdLink.ToString()), (newRequest, newResponse) =>
+        HTTPRequest bannerRequest = new HTTPRequest(new Uri(adsFetchedData.mainMenuAdLink), (newRequest, newResponse) =>
         {
             if (newResponse == null || !newResponse.IsSuccess)
             {
@@ -70,7 +70,7 @@ public class AdsManager : MonoBehaviour
         });
         bannerRequest.Send();
 
-        bannerRequest = new HTTPRequest(new Uri(adsFetchedData.subMenuHorozontalAdLink.ToString()), (newRequest, newResponse) =>
+        bannerRequest = new HTTPRequest(new Uri(adsFetchedData.subMenuHorozontalAdLink), (newRequest, newResponse) =>
         {
             if (newResponse == null || !newResponse.IsSuccess)
             {
@@ -79,7 +79,7 @@ public class AdsManager : MonoBehaviour
             Constants.SubmenuSprite = Sprite.Create(newResponse.DataAsTexture2D, new Rect(0, 0, newResponse.DataAsTexture2D.width, newResponse.DataAsTexture2D.height), new Vector2(0, 0));
         });
         bannerRequest.Send();
-        bannerRequest = new HTTPRequest(new Uri(adsFetchedData.quitMenuAdLink.ToString()), (newRequest, newResponse) =>
+        bannerRequest = new HTTPRequest(new Uri(adsFetchedData.quitMenuAdLink), (newRequest, newResponse) =>
         {
             if (newResponse == null || !newResponse.IsSuccess)
             {
